@@ -26,9 +26,6 @@ public class jobs
             level.frame(line);
     }
 
-    // A flip from white to black, waited out.
-    static void flip() => play(new[] { "+whiteCheck:white", "s" }.Concat(Enumerable.Repeat("", 11)).ToArray());
-
     [Fact]
     public void running()
     {
@@ -49,8 +46,7 @@ public class jobs
         Assert.Equal(0f, rb.velocity.y);
         play("+whiteCheck:floor", "space");
         Assert.Equal(6f, rb.velocity.y);
-        flip();
-        play("+blackCheck:black", "space");
+        play(new[] { "+whiteCheck:white", "s" }.Concat(Enumerable.Repeat("", 11)).Append("+blackCheck:black space").ToArray());
         Assert.Equal(-6f, rb.velocity.y);
     }
 
