@@ -115,15 +115,16 @@ public static class level
             g.SendMessage("Start");
     }
 
+    static bool live(GameObject g) => g != null && GameObject.all.Contains(g) && g.activeSelf;
+
     // A destroyed or inactive object, or a disabled collider, touches nothing.
-    static bool solid(GameObject g) =>
-        g != null && GameObject.all.Contains(g) && g.activeSelf && g.GetComponent<Collider2D>()?.enabled == true;
+    static bool solid(GameObject g) => live(g) && g.GetComponent<Collider2D>()?.enabled == true;
 
     static void tell((GameObject a, GameObject b) pair, string message)
     {
-        if (GameObject.all.Contains(pair.a) && pair.a.activeSelf)
+        if (live(pair.a))
             pair.a.SendMessage(message, pair.b.GetComponent<Collider2D>());
-        if (GameObject.all.Contains(pair.b) && pair.b.activeSelf)
+        if (live(pair.b))
             pair.b.SendMessage(message, pair.a.GetComponent<Collider2D>());
     }
 
