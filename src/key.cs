@@ -36,7 +36,10 @@ public class key : MonoBehaviour
     {
         if (other.gameObject.name == "Square")
         {
-            // A new key replaces any key already held.
+            // A new key replaces any key already held, which is dropped and can be picked up again.
+            if (movement.key != null){
+                movement.key.willfollow = false;
+            }
             movement.key = this;
             willfollow = true;
         }

@@ -126,7 +126,14 @@ public class jobs
     {
         play("+key1");
         Assert.Equal(player.transform.position, GameObject.Find("key1").transform.position);
-        play("+keyDoor");
+        // A second key replaces the first, which is dropped, and can be picked up again.
+        var second = new GameObject("key2");
+        second.AddComponent<Collider2D>();
+        var key2 = second.AddComponent<key>();
+        (key2.square, key2.movement, key2.door, key2.keyCode) = (player.gameObject, player, GameObject.Find("fruitDoor"), 2);
+        play("+key2");
+        Assert.False(find<key>("key1").willfollow);
+        play("-key1", "+key1", "+keyDoor");
         Assert.Null(GameObject.Find("key1"));
     }
 
