@@ -30,7 +30,7 @@ public static class level
         return g;
     }
 
-    static T add<T>(string name, float x = 0f, GameObject parent = null) where T : Component, new() =>
+    public static T add<T>(string name, float x = 0f, GameObject parent = null) where T : Component, new() =>
         add(name, x, parent, true).AddComponent<T>();
 
     // The scene, as the inspector would wire it; then Start on every script.

@@ -127,9 +127,7 @@ public class jobs
         play("+key1");
         Assert.Equal(player.transform.position, GameObject.Find("key1").transform.position);
         // A second key replaces the first, which is dropped, and can be picked up again.
-        var second = new GameObject("key2");
-        second.AddComponent<Collider2D>();
-        var key2 = second.AddComponent<key>();
+        var key2 = level.add<key>("key2");
         (key2.square, key2.movement, key2.door, key2.keyCode) = (player.gameObject, player, GameObject.Find("fruitDoor"), 2);
         play("+key2");
         Assert.False(find<key>("key1").willfollow);
