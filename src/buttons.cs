@@ -23,7 +23,6 @@ public class buttons : MonoBehaviour
     /// Reloads the current scene by build index, resetting all level state.
     /// </summary>
     public void restart(){
-        var scene = SceneManager.GetActiveScene();
-        SceneManager.LoadScene(scene.buildIndex);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }
